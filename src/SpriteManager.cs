@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class SpriteManager : MonoBehaviour
+{
+    public Sprite[] spriteGroup;
+    public SpriteRenderer spriterd;
+    // Start is called before the first frame update
+    void Start()
+    {
+        int Current = PlayerPrefs.GetInt("CurrentPlayer", 0);
+
+        // CurrentPlayer must be a valid index into spriteGroup. With no saved value, skin 0 is
+        // shown.
+        spriterd.sprite = spriteGroup[Current];
+    }
+
+
+   
+}
