@@ -8,6 +8,7 @@ Console.WriteLine("menu: level " + menu.levelText.text + ", next level " + menu.
 menu.RateUs();
 menu.MoreGames();
 menu.RewardSkin();
+menu.ShareGame();
 
 menu.NextLevel();
 ShopController shop = Scenes.CharacterSelect();
@@ -39,6 +40,11 @@ player.RightHand.transform.position = new Vector3(20, 0, 0);
 Scenes.Frame(KeyCode.Space);
 Console.WriteLine("game: fell " + player.isDead + ", GameOverMenu shown " + player.GameOverMenu.activeSelf);
 
+menu.StartGame("Game");
+Scenes.Game();
+Console.WriteLine("game: retry, background " + Background());
+GameObject.Find("Background").GetComponent<BackgroundTex>().ChangeBackground();
+Console.WriteLine("game: changed background " + Background());
 menu.StartGame("Game");
 Scenes.Game();
 Console.WriteLine("game: retry, background " + Background());

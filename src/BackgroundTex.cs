@@ -24,13 +24,7 @@ public class BackgroundTex : MonoBehaviour
         else
         {
             //Give new BG if next palyer level
-            countBG = materialsBG.Length;
-            randomColor = Random.Range(0, countBG);
-            GetComponent<Renderer>().material = materialsBG[randomColor];
-            PlayerPrefs.SetInt("Background", randomColor);
-            // Tags the background with the level it was chosen for. The check in Start compares
-            // against this.
-            PlayerPrefs.SetInt("BGLevel", PlayerPrefs.GetInt("Level", 1));
+            ChangeBackground();
         }
         
     }
@@ -38,6 +32,13 @@ public class BackgroundTex : MonoBehaviour
 
     public void ChangeBackground()
     {
+        countBG = materialsBG.Length;
+        randomColor = Random.Range(0, countBG);
+        GetComponent<Renderer>().material = materialsBG[randomColor];
+        PlayerPrefs.SetInt("Background", randomColor);
+        // Tags the background with the level it was chosen for. The check in Start compares
+        // against this.
+        PlayerPrefs.SetInt("BGLevel", PlayerPrefs.GetInt("Level", 0));
     }
     void Update()
     {

@@ -201,7 +201,7 @@ public class CharcterControl : MonoBehaviour
         isWin = true;
         //-------Move to next level
 
-        PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level", 1) + 1);
+        PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level", 0) + 1);
 
         yield return new WaitForSeconds(1f);
 

@@ -31,7 +31,12 @@ public class MainMenuController : MonoBehaviour
 
     public void ShareGame()
     {
-        
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", "android.intent.action.SEND");
+        intent.Call<AndroidJavaObject>("setType", "text/plain");
+        intent.Call<AndroidJavaObject>("putExtra", "android.intent.extra.TEXT", ShareText);
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jo.Call("startActivity", intent);
     }
     public void Quit()
     {

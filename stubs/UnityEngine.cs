@@ -253,6 +253,14 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName) => (T)(object)new AndroidJavaObject(fieldName);
         public void Call(string methodName, params object[] args) => Print(name + "." + methodName, args);
 
+        // The calls made for a result here are the intent's, which hand back the intent.
+        public T Call<T>(string methodName, params object[] args)
+        {
+            Call(methodName, args);
+            return (T)(object)this;
+        }
+
+        public override string ToString() => name;
         static void Print(string call, object[] args) => Console.WriteLine("android: " + call + "(" + string.Join(", ", args) + ")");
     }
 

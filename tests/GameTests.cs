@@ -22,20 +22,28 @@ public class GameTests
 
     static Renderer Background() => GameObject.Find("Background").GetComponent<Renderer>();
 
-    [Fact]
-    public void ANewLevelGetsARandomBackgroundThatRetriesKeep()
+    static void RetriesKeep(Material chosen)
     {
-        PlayerPrefs.SetInt("Level", 3);
-        Scenes.Game();
-        Material chosen = Background().material;
         Assert.Same(Background().GetComponent<BackgroundTex>().materialsBG[PlayerPrefs.GetInt("Background", -1)], chosen);
-        Assert.Equal(3, PlayerPrefs.GetInt("BGLevel", 0));
-
         for (int retry = 0; retry < 5; retry++)
         {
             Scenes.Game();
             Assert.Equal(chosen.name, Background().material.name);
         }
+    }
+
+    [Fact]
+    public void ANewLevelOrAChangeGetsARandomBackgroundThatRetriesKeep()
+    {
+        PlayerPrefs.SetInt("Level", 3);
+        Scenes.Game();
+        Assert.Equal(3, PlayerPrefs.GetInt("BGLevel", 0));
+        RetriesKeep(Background().material);
+
+        PlayerPrefs.DeleteAll();
+        Background().GetComponent<BackgroundTex>().ChangeBackground();
+        Assert.Equal(0, PlayerPrefs.GetInt("BGLevel", -1));
+        RetriesKeep(Background().material);
     }
 
     [Fact]
@@ -63,7 +71,6 @@ public class GameTests
     [Fact]
     public void ReachingTheTargetWinsAndEndsTheClimb()
     {
-        PlayerPrefs.SetInt("Level", 4);
         CharcterControl player = Scenes.Game();
         int presses = 0;
         while (!player.isWin && presses < 10)
@@ -73,13 +80,13 @@ public class GameTests
         }
         Assert.True(player.isWin && player.GameWinMenu.activeSelf);
         Assert.Equal(SpawnNumber.RandomRock - 1, presses);
-        Assert.Equal(5, PlayerPrefs.GetInt("Level", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level", 0));
         Assert.Equal("android: currentActivity.show_Inter_Ad()", Lines().Last());
 
         Transform held = player.ParentBody.transform.parent;
         Scenes.Frame(KeyCode.Space);
         Assert.Same(held, player.ParentBody.transform.parent);
-        Assert.Equal(5, PlayerPrefs.GetInt("Level", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level", 0));
     }
 
     [Fact]
@@ -180,6 +187,16 @@ public class GameTests
     {
         Scenes.Main().RewardSkin();
         Assert.Equal(new[] { "android: currentActivity.show_Video_Ad(1, 2)" }, Lines());
+    }
+
+    [Fact]
+    public void ShareSendsTheShareTextThroughTheCurrentActivity()
+    {
+        MainMenuController menu = Scenes.Main();
+        menu.ShareGame();
+        Assert.Equal(new[] { "android: new android.content.Intent(android.intent.action.SEND)", "android: android.content.Intent.setType(text/plain)",
+            "android: android.content.Intent.putExtra(android.intent.extra.TEXT, " + menu.ShareText + ")",
+            "android: currentActivity.startActivity(android.content.Intent)" }, Lines());
     }
 
     [Fact]
