@@ -39,6 +39,11 @@ Console.WriteLine("game: background " + Background());
 player.RightHand.transform.position = new Vector3(20, 0, 0);
 Scenes.Frame(KeyCode.Space);
 Console.WriteLine("game: fell " + player.isDead + ", GameOverMenu shown " + player.GameOverMenu.activeSelf);
+for (int frame = 0; frame < 30; frame++)
+{
+    Scenes.Frame(KeyCode.None);
+}
+Console.WriteLine("game: body falls to z " + player.ParentBody.transform.position.z + " toward the land at -10");
 
 menu.StartGame("Game");
 Scenes.Game();

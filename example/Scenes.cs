@@ -78,6 +78,7 @@ public static class Scenes
         player.GameOverMenu = Make("GameOverMenu");
         player.GameWinMenu = Make("GameWinMenu");
         player.Land = Make("Land");
+        player.Land.transform.position = new Vector3(0, 0, -10);
         player.LevelBar = Add<Slider>("LevelBar");
         player.rewardSkin01 = Make("RewardSkin01");
         player.rewardSkin02 = Make("RewardSkin02");

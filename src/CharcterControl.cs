@@ -87,14 +87,14 @@ public class CharcterControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isDead||isWin)
+        if (isWin)
             return;
         //Grab of player
         Vector3 direction = transform.TransformDirection(Vector3.down);
 
         //Touch to Change Hand
 
-        if (Rhand == true)
+        if (Rhand == true && !isDead)
         {
             // Ray normalizes its direction, so the factor 50 only sets the debug line's length.
             // The raycast itself has no distance limit.
@@ -140,7 +140,7 @@ public class CharcterControl : MonoBehaviour
                 }
             }
         }
-        else if (Rhand == false)
+        else if (Rhand == false && !isDead)
         {
             ray = new Ray(LeftHand.transform.position, direction * 50);
             Debug.DrawRay(LeftHand.transform.position, direction * 50, Color.red);
