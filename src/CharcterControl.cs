@@ -112,8 +112,8 @@ public class CharcterControl : MonoBehaviour
 
                         // The rock's parent must have a child named "crack", or Find returns null
                         // and the next line throws.
-                        Transform courseChild = hit.collider.gameObject.transform.parent.Find("crack");
-                        courseChild.gameObject.SetActive(true);
+                        Transform crack = hit.collider.gameObject.transform.parent.Find("crack");
+                        crack.gameObject.SetActive(true);
 
                         RightHandP.SetActive(true);
                         LeftHandP.SetActive(false);
@@ -153,8 +153,8 @@ public class CharcterControl : MonoBehaviour
                     {
                         ParentBody.transform.SetParent(hit.collider.gameObject.transform);
 
-                        Transform courseChild = hit.collider.gameObject.transform.parent.Find("crack");
-                        courseChild.gameObject.SetActive(true);
+                        Transform crack = hit.collider.gameObject.transform.parent.Find("crack");
+                        crack.gameObject.SetActive(true);
 
 
                         LeftHandP.SetActive(true);
