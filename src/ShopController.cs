@@ -28,7 +28,7 @@ public class ShopController : MonoBehaviour
         PopUpBuy.SetActive(false);
         // Shows 0 when no Level has been saved yet.
         Level = PlayerPrefs.GetInt("Level", 0);
-        UiText.text = "关卡: "+ Level + "";
+        UiText.text = "关卡: "+ Level;
 
         // Unlock runs every time the shop opens and sets all four Player flags to 1, so Activate
         // finds them owned unless they are changed later.
@@ -44,8 +44,7 @@ public class ShopController : MonoBehaviour
         if (num == 0)
         {
             CharSkin.sprite = playerSkin[0];
-            int a = PlayerPrefs.GetInt("Player1", 0);
-            if(a == 1)
+            if (PlayerPrefs.GetInt("Player1", 0) == 1)
             {
                 PopUpBuy.SetActive(false);
                 UnlockSelected(num);
@@ -60,8 +59,7 @@ public class ShopController : MonoBehaviour
         {
             CharSkin.sprite = playerSkin[1];
 
-            int a = PlayerPrefs.GetInt("Player2", 0);
-            if (a == 1)
+            if (PlayerPrefs.GetInt("Player2", 0) == 1)
             {
                 PopUpBuy.SetActive(false);
                 UnlockSelected(num);
@@ -76,8 +74,7 @@ public class ShopController : MonoBehaviour
         {
             CharSkin.sprite = playerSkin[2];
 
-            int a = PlayerPrefs.GetInt("Player3", 0);
-            if (a == 1)
+            if (PlayerPrefs.GetInt("Player3", 0) == 1)
             {
                 PopUpBuy.SetActive(false);
                 UnlockSelected(num);
@@ -92,8 +89,7 @@ public class ShopController : MonoBehaviour
         {
             CharSkin.sprite = playerSkin[3];
 
-            int a = PlayerPrefs.GetInt("Player4", 0);
-            if (a == 1)
+            if (PlayerPrefs.GetInt("Player4", 0) == 1)
             {
                 PopUpBuy.SetActive(false);
                 UnlockSelected(num);
