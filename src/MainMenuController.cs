@@ -11,10 +11,9 @@ public class MainMenuController : MonoBehaviour
     void Start()
     {
         int CurrentLevelPlayer = PlayerPrefs.GetInt("Level", 0);
-        // Appending string.Empty converts the number to text. With no saved Level, the labels show
-        // 0 and 1.
-        levelText.text = CurrentLevelPlayer + string.Empty;
-        nextLevel.text = (CurrentLevelPlayer + 1) + string.Empty;
+        // With no saved Level, the labels show 0 and 1.
+        levelText.text = CurrentLevelPlayer.ToString();
+        nextLevel.text = (CurrentLevelPlayer + 1).ToString();
 
     }
     public void RewardSkin()
