@@ -7,11 +7,9 @@ public class SpriteManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int Current = PlayerPrefs.GetInt("CurrentPlayer", 0);
-
         // CurrentPlayer must be a valid index into spriteGroup. With no saved value, skin 0 is
         // shown.
-        spriterd.sprite = spriteGroup[Current];
+        spriterd.sprite = spriteGroup[PlayerPrefs.GetInt("CurrentPlayer", 0)];
     }
 
 
